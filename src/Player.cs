@@ -1,7 +1,6 @@
 using UnityEngine;
 using XInputDotNetPure;
 using System;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityStandardAssets._2D;
 
 public class Player : MonoBehaviour

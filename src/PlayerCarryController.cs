@@ -15,18 +15,3 @@ public enum ItemBitflags : byte {
     Rat = 0x10,
     Shroom = 0x20,
 }
-
-public enum Items {
-    Blood,
-    Book,
-    Candle,
-    Eye,
-    Rat,
-    Shroom,
-}
-
-public enum ItemCanvas {
-    active,
-    open,
-    hidden
-}
