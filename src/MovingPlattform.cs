@@ -134,7 +134,7 @@ public class MovingPlattform : MonoBehaviour
         {
             // Vertical tracks measure Point2 downward and Point1 upward, so toPoint1 means moving
             // up here.
-            if (transform.position.y > (origin + Vector3.down * Point2).y)
+            if (transform.position.y < (origin + Vector3.down * Point2).y)
             {
                 toPoint1 = !toPoint1;
                 if (isTriggered)
@@ -142,7 +142,7 @@ public class MovingPlattform : MonoBehaviour
                     triggerFirstDirChange = true;
                 }
             }
-            if (transform.position.y < (origin + Vector3.up * Point1).y)
+            if (transform.position.y > (origin + Vector3.up * Point1).y)
             {
                 toPoint1 = !toPoint1;
                 if (isTriggered)
