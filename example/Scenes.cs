@@ -102,7 +102,8 @@ public static class Scenes
         return manager;
     }
 
-    static GameObject Prefab(string name)
+    /// <summary>An inactive object, as a prefab.</summary>
+    public static GameObject Prefab(string name)
     {
         var prefab = new GameObject(name);
         prefab.SetActive(false);

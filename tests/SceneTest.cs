@@ -51,6 +51,13 @@ public abstract class SceneTest
         return TrackingCamera.players.Select(p => p.GetComponent<Player>()).FirstOrDefault(p => p.Index == index);
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.Equal(expected.x, actual.x, 3);
+        Assert.Equal(expected.y, actual.y, 3);
+        Assert.Equal(expected.z, actual.z, 3);
+    }
+
     /// <summary>What the action printed: the gizmo lines and the scripts' logs.</summary>
     protected static string Printed(Action action)
     {
