@@ -20,8 +20,6 @@ namespace UnityEngine
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-
-        public override string ToString() { return FormattableString.Invariant($"({x}, {y})"); }
     }
 
     public struct Vector3
@@ -143,9 +141,7 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0,
         FreezePositionX = 1,
-        FreezePositionY = 2,
         FreezeRotation = 4,
         FreezeAll = 7,
     }
