@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityStandardAssets._2D;
 using XInputDotNetPure;
 using Xunit;
 
