@@ -44,7 +44,7 @@ public class FallFall : MonoBehaviour {
 
     void OnCollisionEnter2D(Collision2D coll) {
         rigidbody.constraints = RigidbodyConstraints2D.FreezeAll;
-        accending = true;
+        accending = isFalling;
 
         var particle = Instantiate(FallFallParticle);
         particle.position= transform.position;

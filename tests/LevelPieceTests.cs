@@ -257,6 +257,12 @@ public class LevelPieceTests : SceneTest
         Assert.Equal(Vector3.zero, block.transform.localPosition);
         Assert.DoesNotContain("accending", Printed(() => Frames(3, 0.5f)));
         Assert.Equal(Vector3.zero, block.transform.localPosition);
+
+        // A player who stood on the idle block does not stop its next drop.
+        block.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject("Witch")));
+        block.Activate();
+        Frames(1, 0.5f);
+        Assert.Equal(RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation, body.constraints);
     }
 
     [Fact]
