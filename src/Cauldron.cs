@@ -31,7 +31,7 @@ public class Cauldron : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (other.CompareTag ("Player")) {
+		if (other.CompareTag ("Player") && other.GetComponent<Player>().Index == index) {
 			for (int i=0; i< hasItems.Length; ++i) 
 			{
 				hasItems[i] = other.GetComponent<Player>().HasItem((Items)i);
@@ -43,7 +43,7 @@ public class Cauldron : MonoBehaviour {
 			}
 
 		}
-		// Runs for any collider, reusing the last player's flags, and hides every delivered icon
+		// Runs for any collider, reusing its own player's last flags, and hides every delivered icon
 		// on this cauldron's panel.
 		for (int i=0; i< hasItems.Length; ++i) 
 		{

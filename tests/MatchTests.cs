@@ -111,6 +111,10 @@ public class MatchTests : SceneTest
         Assert.True(Icon(2, Items.Shroom).gameObject.activeSelf);
 
         two.Collect(Items.Shroom);
+        // Another player's cauldron neither lets them win nor takes their items.
+        printed = Printed(() => GameObject.Find("Cauldron1").SendMessage("OnTriggerEnter2D", two.GetComponent<BoxCollider2D>()));
+        Assert.DoesNotContain("wins", printed);
+        Assert.True(Icon(1, Items.Blood).gameObject.activeSelf);
         printed = Printed(() => cauldron.SendMessage("OnTriggerEnter2D", two.GetComponent<BoxCollider2D>()));
         Assert.Contains("Two wins.", printed);
         Assert.True(GameObject.Find("Winner2").GetComponent<Image>().enabled);
