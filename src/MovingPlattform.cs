@@ -167,10 +167,10 @@ public class MovingPlattform : MonoBehaviour
     {
         if (direction == MoveDirection.horizontal)
         {
-            // Every horizontal collision is added, and GetComponent<Player>() is dereferenced, so
-            // non-player colliders here fail on the event hookup.
+            // Every horizontal collision is added; only players are hooked to drop off when killed.
             otherRigidbodies.Add(coll.transform);
-            coll.gameObject.GetComponent<Player>().killed += MovingPlattform_killed;
+            if (coll.gameObject.GetComponent<Player>() != null)
+                coll.gameObject.GetComponent<Player>().killed += MovingPlattform_killed;
         }
     }
 
@@ -187,7 +187,8 @@ public class MovingPlattform : MonoBehaviour
         if (coll.transform != null && direction == MoveDirection.horizontal)
         {
             otherRigidbodies.Remove(coll.transform);
-            coll.gameObject.GetComponent<Player>().killed -= MovingPlattform_killed;
+            if (coll.gameObject.GetComponent<Player>() != null)
+                coll.gameObject.GetComponent<Player>().killed -= MovingPlattform_killed;
         }
     }
     void OnDrawGizmos()

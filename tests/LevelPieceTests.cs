@@ -166,6 +166,12 @@ public class LevelPieceTests : SceneTest
         from = rider.transform.position;
         Frames(1, 0.5f);
         Assert.Equal(from, rider.transform.position);
+        var crate = new GameObject("Crate");
+        Assert.Equal("", Printed(() =>
+        {
+            lift.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(crate));
+            lift.gameObject.SendMessage("OnCollisionExit2D", new Collision2D(crate));
+        }));
 
         // A triggered run goes to one end, to the other, and halts a step after turning back.
         MovingPlattform horizontal = Lift(MoveDirection.horizontal, 0);
