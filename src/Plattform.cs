@@ -35,7 +35,7 @@ public class Plattform : MonoBehaviour
             {
                 // Column j runs right and row i runs down from the transform, so the transform
                 // marks the block's top-left corner.
-                Instantiate(tile[(int)(Random.value * tile.Length)], transform.position + Vector3.right * j + Vector3.down * i, Quaternion.identity).parent = transform;
+                Instantiate(tile[Random.Range(0, tile.Length)], transform.position + Vector3.right * j + Vector3.down * i, Quaternion.identity).parent = transform;
             }
         }
         // Centres the collider on the block, e.g. width 3 and height 1 give offset (1.5, -0.5) and

@@ -66,7 +66,7 @@ public class WippeBase : MonoBehaviour
                 Wippe2.position -= Vector3.up * 0.01f;
             }
 
-            if (Wippe1.position.y > Wippe2.position.y)
+            else if (Wippe1.position.y > Wippe2.position.y)
             {
                 Wippe1.position -= Vector3.up * 0.01f;
                 Wippe2.position += Vector3.up * 0.01f;
@@ -107,7 +107,7 @@ public class WippeBase : MonoBehaviour
 
         // Example: both platforms level at local y -3 and Block 1 give maxLow 3, so the sphere
         // sits 5 below this object, where the low end rests once the high end stops at -1.
-        float maxLow = ((Wippe1.localPosition.y - Wippe2.localPosition.y) / 2) - Wippe2.localPosition.y;
+        float maxLow = ((Wippe1.localPosition.y - Wippe2.localPosition.y) / 2) - Wippe1.localPosition.y;
         Gizmos.DrawWireSphere(transform.position - Vector3.up * ((maxLow - Block) * 2 + Block), 0.2f);
 
         Gizmos.DrawLine(transform.position - Vector3.up * Block, transform.position - Vector3.up * ((maxLow - Block) * 2 + Block));
