@@ -50,7 +50,7 @@ public class Canon : MonoBehaviour {
 
 	void CreateProjectile(Quaternion rotation)
 	{
-		Bullet bul = ((Transform)Instantiate (bullet, transform.position, transform.rotation * rotation)).GetComponent<Bullet> ();
+		Bullet bul = Instantiate (bullet, transform.position, transform.rotation * rotation).GetComponent<Bullet> ();
 		bul.LifeTime = BulletLifeTime;
 		bul.Speed = BulletSpeed;
 	}

@@ -10,7 +10,7 @@ public class DeathTrigger : MonoBehaviour {
 		if(other.CompareTag("Player"))
 		{
 			other.GetComponent<Player>().Kill();
-			Debug.Log("Killed " + other.gameObject.name.ToString() + ".");
+			Debug.Log("Killed " + other.gameObject.name + ".");
 		}
 	}
 }

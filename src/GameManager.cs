@@ -123,7 +123,7 @@ public class GameManager : MonoBehaviour {
 		SmashBrosCamera camer = Camera.main.GetComponent<SmashBrosCamera> ();
 		// playerPrefabs must follow pad order, One to Four, because it is indexed by the
 		// PlayerIndex value.
-		camer.players.Add ((Transform)Instantiate (playerPrefabs [(int)(index)], pos, Quaternion.identity));
+		camer.players.Add (Instantiate (playerPrefabs [(int)index], pos, Quaternion.identity));
 	}
 
 	public void EnquePlayerSpawn(PlayerIndex index, GameObject sender)
@@ -153,9 +153,7 @@ public class GameManager : MonoBehaviour {
 		while(!itemLocations.ElementAt(rng).Value)
 			rng = Random.Range (0, itemLocations.Count);
 
-		var location = itemLocations.ElementAt (rng).Key;
-
-		return location;
+		return itemLocations.ElementAt (rng).Key;
 	}
 
 	public void MakePlaceAvailable(Vector3 v3)

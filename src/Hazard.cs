@@ -25,7 +25,7 @@ public class Hazard : MonoBehaviour {
 	void Start()
 	{
 		for (int i=0; i < width; ++i) {
-			((Transform)Instantiate(tile, transform.position + Vector3.right * i, Quaternion.identity)).parent = transform;
+			Instantiate(tile, transform.position + Vector3.right * i, Quaternion.identity).parent = transform;
 		}
 		GetComponent<BoxCollider2D> ().offset = new Vector2 (width / 2f, - 0.5f);
 		GetComponent<BoxCollider2D> ().size = new Vector2 (width, 1);

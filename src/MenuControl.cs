@@ -42,7 +42,7 @@ public class MenuControl : MonoBehaviour {
 			break;
 		case States.Player2: 
 			start.enabled = false;
-			Pentagram.position = pentapos [0].position;;
+			Pentagram.position = pentapos [0].position;
 			if (lbs.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					stateMachine = States.Splash;
@@ -65,7 +65,7 @@ public class MenuControl : MonoBehaviour {
 			break;
 		case States.Player3:
 			start.enabled = false;
-			Pentagram.position = pentapos [1].position;;
+			Pentagram.position = pentapos [1].position;
 			if (lbs.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					stateMachine = States.Splash;
@@ -85,7 +85,7 @@ public class MenuControl : MonoBehaviour {
 			break;
 		case States.Player4:
 			start.enabled = false;
-			Pentagram.position = pentapos [2].position;;
+			Pentagram.position = pentapos [2].position;
 			if (lbs.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					stateMachine = States.Splash;
