@@ -31,10 +31,10 @@ public class GameManager : MonoBehaviour {
 	void Start () {
 
 		itemStore = new Dictionary<PlayerIndex, ItemBitflags>();
-		itemStore.Add(PlayerIndex.One, 0);
-		itemStore.Add(PlayerIndex.Two, 0);
-		itemStore.Add(PlayerIndex.Three, 0);
-		itemStore.Add(PlayerIndex.Four, 0);
+		itemStore.Add(PlayerIndex.One, ItemBitflags.None);
+		itemStore.Add(PlayerIndex.Two, ItemBitflags.None);
+		itemStore.Add(PlayerIndex.Three, ItemBitflags.None);
+		itemStore.Add(PlayerIndex.Four, ItemBitflags.None);
 
 		respawns = new Dictionary<PlayerIndex, float> ();
 		// Instance is set in Start, so other scripts must not use it before this object's first
