@@ -120,10 +120,10 @@ public class GameManager : MonoBehaviour {
 		Transform newSpawn = Instantiate (spawnParticles);
 		newSpawn.position = pos;
 		Destroy (newSpawn.gameObject, 2f);
-		SmashBrosCamera camer = Camera.main.GetComponent<SmashBrosCamera> ();
+		SmashBrosCamera camera = Camera.main.GetComponent<SmashBrosCamera> ();
 		// playerPrefabs must follow pad order, One to Four, because it is indexed by the
 		// PlayerIndex value.
-		camer.players.Add (Instantiate (playerPrefabs [(int)index], pos, Quaternion.identity));
+		camera.players.Add (Instantiate (playerPrefabs [(int)index], pos, Quaternion.identity));
 	}
 
 	public void EnquePlayerSpawn(PlayerIndex index, GameObject sender)

@@ -20,8 +20,8 @@ public class MenuControl : MonoBehaviour {
 	/// Last frame's buttons and D-pad; each action fires only on a released-to-pressed edge, so a
 	/// held button triggers once instead of every frame.
 	/// </summary>
-	GamePadButtons lbs = GamePad.GetState (PlayerIndex.One).Buttons;
-	GamePadDPad lbdps = GamePad.GetState (PlayerIndex.One).DPad;
+	GamePadButtons lastButtons = GamePad.GetState (PlayerIndex.One).Buttons;
+	GamePadDPad lastDPad = GamePad.GetState (PlayerIndex.One).DPad;
 	
 	// Update is called once per frame
 	void Update () {
@@ -30,11 +30,11 @@ public class MenuControl : MonoBehaviour {
 		case States.Splash:
 			start.enabled = true;
 			// B on the splash quits, while B in the choices goes back to the splash.
-			if (lbs.B == ButtonState.Released) 
+			if (lastButtons.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					Application.Quit ();
 			
-			if (lbs.Start == ButtonState.Released) 
+			if (lastButtons.Start == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
 					stateMachine = States.Player2;
 			
@@ -43,22 +43,22 @@ public class MenuControl : MonoBehaviour {
 		case States.Player2: 
 			start.enabled = false;
 			Pentagram.position = pentapos [0].position;
-			if (lbs.B == ButtonState.Released) 
+			if (lastButtons.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					stateMachine = States.Splash;
 			
 			// Down and Up wrap around: 2 to 3 to 4 to 2 going down, the reverse going up.
-			if (lbdps.Down == ButtonState.Released) 
+			if (lastDPad.Down == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).DPad.Down == ButtonState.Pressed)
 					stateMachine = States.Player3;
 			
-			if (lbdps.Up == ButtonState.Released) 
+			if (lastDPad.Up == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).DPad.Up == ButtonState.Pressed)
 					stateMachine = States.Player4;
 			
 			// Start loads the same scene for every choice; the player count comes from connected
 			// pads there, not from this state.
-			if (lbs.Start == ButtonState.Released) 
+			if (lastButtons.Start == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
 					LoadLevel();
 
@@ -66,19 +66,19 @@ public class MenuControl : MonoBehaviour {
 		case States.Player3:
 			start.enabled = false;
 			Pentagram.position = pentapos [1].position;
-			if (lbs.B == ButtonState.Released) 
+			if (lastButtons.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					stateMachine = States.Splash;
 			
-			if (lbdps.Down == ButtonState.Released) 
+			if (lastDPad.Down == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).DPad.Down == ButtonState.Pressed)
 					stateMachine = States.Player4;
 			
-			if (lbdps.Up == ButtonState.Released) 
+			if (lastDPad.Up == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).DPad.Up == ButtonState.Pressed)
 					stateMachine = States.Player2;
 			
-			if (lbs.Start == ButtonState.Released) 
+			if (lastButtons.Start == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
 					LoadLevel();
 
@@ -86,19 +86,19 @@ public class MenuControl : MonoBehaviour {
 		case States.Player4:
 			start.enabled = false;
 			Pentagram.position = pentapos [2].position;
-			if (lbs.B == ButtonState.Released) 
+			if (lastButtons.B == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed)
 					stateMachine = States.Splash;
 			
-			if (lbdps.Down == ButtonState.Released) 
+			if (lastDPad.Down == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).DPad.Down == ButtonState.Pressed)
 					stateMachine = States.Player2;
 			
-			if (lbdps.Up == ButtonState.Released) 
+			if (lastDPad.Up == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).DPad.Up == ButtonState.Pressed)
 					stateMachine = States.Player3;
 			
-			if (lbs.Start == ButtonState.Released) 
+			if (lastButtons.Start == ButtonState.Released) 
 				if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
 					LoadLevel();
 			
@@ -108,8 +108,8 @@ public class MenuControl : MonoBehaviour {
 		}
 		// Saved after the switch so the next frame compares against this frame's input, which
 		// keeps each press to one transition.
-		lbdps = GamePad.GetState (PlayerIndex.One).DPad;
-		lbs = GamePad.GetState (PlayerIndex.One).Buttons;
+		lastDPad = GamePad.GetState (PlayerIndex.One).DPad;
+		lastButtons = GamePad.GetState (PlayerIndex.One).Buttons;
 	}
 
 	void LoadLevel()
