@@ -130,8 +130,6 @@ namespace UnityEngine
 
         /// <summary>max is excluded.</summary>
         public static int Range(int min, int max) { return generator.Next(min, max); }
-
-        public static float value { get { return (float)generator.NextDouble(); } }
     }
 
     public enum Space { World, Self }
